@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// 调试模式
+/// </summary>
+public class DebugCtr : MonoBehaviour
+{
+}
