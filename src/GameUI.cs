@@ -180,7 +180,7 @@ public class GameUI : MonoBehaviour
             person.GetComponent<Man>().Init(outPos, rect, PersonPool.Count - 1 >= Factory.MaxVisual ? Man.STATUS.正常出来 : Man.STATUS.正常居中);
 		} else {
 			//点击的如果投胎失败在地上，不进入删除的队列
-			person.GetComponent<Man>().Init(outPos, rect, PersonPool.Count - 1 >= Factory.MaxVisual ? Man.STATUS.点击失败 : Man.STATUS.正常居中);
+			person.GetComponent<Man>().Init(outPos, rect, PersonPool.Count - 1 >= Factory.MaxVisual ? Man.STATUS.出来就死掉 : Man.STATUS.正常居中);
 		}
         person.transform.localEulerAngles = Vector3.zero;
     }

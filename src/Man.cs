@@ -14,7 +14,8 @@ public class Man : MonoBehaviour
 		正常出来,
 		待机,
 		随机移动,
-		死亡
+		死亡,
+		正常居中
 	}
 
 	public static List<Man> mans = new List<Man>();

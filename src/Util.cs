@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Util
+public static class Util
 {
     /// <summary>
     /// Renders only the "ui" layer from a copy of the camera tagged "Player" into a texture.
@@ -39,7 +39,7 @@ public class Util
     /// Keeps the prefab's local transform under the new parent and gives the whole tree the
     /// parent's layer.
     /// </summary>
-    public static GameObject InstantiateLayer(GameObject ob, Transform parent)
+    public static GameObject InstantiateLayer(this GameObject ob, Transform parent)
     {
         if (ob == null)
             return null;
