@@ -87,6 +87,7 @@ public class Ad : MonoBehaviour
         {
             device = Guid.NewGuid().ToString();
             device = device.Replace("-", string.Empty);
+            PlayerPrefs.SetString("device", device);
         }
         //下载广告
         string url = string.Format("{0}?w={1}&device={2}&id={3}&pf={4}&channel={5}", URL, Util.Width, SystemInfo.deviceModel, device, Platform, Channel);

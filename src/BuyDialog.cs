@@ -49,6 +49,7 @@ public class BuyDialog : MonoBehaviour
                 cb();
                 DCItem.buy(titleLabel.text, "道具", 1, 1, "儿孙");
                 Factory.InitLevelAdd();
+                Factory.UpdateSpeed();
             }
         };
     }

@@ -14,6 +14,6 @@ public class DCMonitor
     /// <param name="duration">调用耗时</param>
     public static void addMonitor(string monitorName, string callDesc, bool isSucc, long duration)
     {
-        monitor.CallStatic(monitorName, callDesc, isSucc, duration);
+        monitor.CallStatic("addMonitor", monitorName, callDesc, isSucc, duration);
     }
 }

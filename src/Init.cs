@@ -24,6 +24,13 @@ public class Init : MonoBehaviour
 		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
 		jo.Call("init", new object[] {"YOUR_APP_ID", "YOUR_APP_KEY"});// 初始化SDK
+
+		//恢复存档，Factory在自己的Awake中恢复
+		Stat.Restore();
+		LastFuck.Restore();
+		StoreUI.Restore();
+		Toy.Restore();
+		WeiXin.Restore();
 	}
 
 
@@ -44,6 +51,13 @@ public class Init : MonoBehaviour
 		if (pauseStatus)
 		{
 			DCAgent.onPause();
+			//保存存档，Stat.Save最后调用，由它写入磁盘
+			Factory.Save();
+			LastFuck.Save();
+			StoreUI.Save();
+			Toy.Save();
+			WeiXin.Save();
+			Stat.Save();
 
 		} else {
 

@@ -40,6 +40,17 @@ public class Session
         return Check();
     }
 
+    /// <summary>Runs game time in small steps until the condition holds; fails past max seconds.</summary>
+    public Session Until(Func<bool> condition, float max)
+    {
+        for (float waited = 0; !condition(); waited += 0.1f)
+        {
+            Assert.True(waited < max, "still waiting after " + max + " seconds");
+            Wait(0.1f);
+        }
+        return this;
+    }
+
     public string Look()
     {
         return game.Look();
@@ -49,8 +60,12 @@ public class Session
     public string Shown(string path)
     {
         foreach (string line in Look().Split('\n'))
-            if (line.StartsWith(path + ": ") || line.StartsWith(path + " [tap]: "))
-                return line.Substring(line.IndexOf(": ") + 2).TrimEnd('\r');
+        {
+            int colon = line.IndexOf(": ");
+            string name = colon < 0 ? line : line.Substring(0, colon).Replace(" [tap]", string.Empty);
+            if (colon >= 0 && (name == path || name.EndsWith("/" + path)))
+                return line.Substring(colon + 2).TrimEnd('\r');
+        }
         return null;
     }
 
