@@ -39,14 +39,14 @@ public static class Fresh
         return true;
     }
 
-    /// <summary>Runs that public method of the test class in a new game.</summary>
+    /// <summary>Runs that method of the test class in a new game.</summary>
     public static void Run(Type type, string method)
     {
         Context context = new Context();
         try
         {
             Type inner = context.LoadFromAssemblyName(type.Assembly.GetName()).GetType(type.FullName);
-            inner.GetMethod(method).Invoke(Activator.CreateInstance(inner), null);
+            inner.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(Activator.CreateInstance(inner), null);
         }
         catch (TargetInvocationException e)
         {
