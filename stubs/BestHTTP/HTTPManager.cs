@@ -10,7 +10,6 @@ namespace BestHTTP
 
     public class HTTPRequest
     {
-        public Uri Uri;
     }
 
     public class HTTPResponse
@@ -24,7 +23,7 @@ namespace BestHTTP
     {
         public static HTTPRequest SendRequest(string url, OnRequestFinishedDelegate callback)
         {
-            HTTPRequest request = new HTTPRequest { Uri = new Uri(url) };
+            HTTPRequest request = new HTTPRequest();
             Http.Get(url, bytes => Engine.Post(() => callback(request, bytes == null ? null : new HTTPResponse { Data = bytes })));
             return request;
         }

@@ -59,8 +59,6 @@ namespace UnityEngine
 
         public string error { get { return done && data == null ? "request failed" : null; } }
 
-        public byte[] bytes { get { return data; } }
-
         public AssetBundle assetBundle { get { return new AssetBundle { mainAsset = Texture2D.FromPNG(data) }; } }
     }
 

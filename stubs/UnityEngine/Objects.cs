@@ -179,8 +179,6 @@ namespace UnityEngine
 
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
-        public string tag { get { return gameObject.tag; } }
-
         public T GetComponent<T>() where T : Component
         {
             return gameObject.GetComponent<T>();
@@ -346,8 +344,6 @@ namespace UnityEngine
                 if (wait is float && Engine.Now < (float)wait - 0.0001f)
                     continue;
                 if (wait is WWW && !((WWW)wait).isDone)
-                    continue;
-                if (wait is Coroutine && !((Coroutine)wait).done)
                     continue;
                 Step(c);
             }
