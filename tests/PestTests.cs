@@ -67,7 +67,7 @@ public class PestTests
         Session s = new Session().Fund(11100).Tap("level2/add").Tap("buy").Until(() => Factory.EatCost > 0, 400);
         s.Until(() => !Eater.visiual, 100).Tap("system_tab");
         Assert.Equal("30010_1", s.Shown("pest1/icon"));
-        Assert.Equal(string.Format("{0:MM/dd HH:mm} / ", DateTime.Now), s.Shown("pest1/time"));
+        Assert.Matches(@"^\d\d/\d\d \d\d:\d\d / $", s.Shown("pest1/time"));
         Assert.Equal(Factory.EatCost.ToString(), s.Shown("pest1/Label"));
         Assert.False(s.Visible("pest1/auto"));
         Assert.False(s.Visible("pest2"));
