@@ -257,6 +257,8 @@ namespace Host
             item.lockFlag = Sprite("lock", item.transform, "60061").gameObject;
             item.buyFlag = Sprite("owned", item.transform, "60062").gameObject;
             item.newFlag = Sprite("new", item.transform, "60063").gameObject;
+            foreach (GameObject flag in new[] { item.lockFlag, item.buyFlag, item.newFlag })
+                flag.SetActive(!onlyShow);
             item.arraw = Sprite("arrow", item.transform, "arrow").gameObject;
             item.arraw.SetActive(false);
             return item.gameObject;

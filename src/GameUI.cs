@@ -229,6 +229,13 @@ public class GameUI : MonoBehaviour
         
             NewBie.step = 1;
 		}
+
+		// At 100 taps 豪宅 unlocks and the tutorial points at the store.
+		if (Stat.clickTimes >= 100 && NewBie.step == 4)
+		{
+			Operate.UpdateStoreFlag();
+			NewBie.step = 5;
+		}
 	}
 
     void LateUpdate()

@@ -25,6 +25,9 @@ public class ItemCtr : MonoBehaviour {
 			if(icon.spriteName.Equals("40075")){
 				return;
 			}
+			if(NewBie.step==6&&item.itemName.Equals("豪宅")){
+				NewBie.step=7;
+			}
 			if(item.count>0){
 				MessageBox.Show(item.spriteName,item.itemName,item.desc,string.Empty);
 			}else if(lockFlag.activeInHierarchy){

@@ -64,6 +64,8 @@ public class Operate : MonoBehaviour
             // store flag.
             MarkAll();
             State = STATE.商店;
+            if (NewBie.step == 5)
+                NewBie.step = 6;
             StoreUI.Redraw();
             ResetScrollView();
         };

@@ -102,15 +102,14 @@ public class WeiXin : MonoBehaviour
             instance.gameObject.SetActive(false);
     }
 
-    /// <summary>
-    /// The texture argument is not used; the dialog keeps its own texture.
-    /// </summary>
     public static void Show(Texture t, long total)
     {
         if (instance == null)
             return;
 
         instance.gameObject.SetActive(true);
+        if (t != null)
+            instance.texture.mainTexture = t;
         instance.input.value = string.Format("在『愚公移山』里我已经繁殖了{0}个儿孙了！", Util.StrNumber(total));
     }
 }

@@ -30,6 +30,16 @@ public class PestTests
             s.Until(() => !Eater.visiual, 5);
         }
         Assert.Equal(4, NewBie.step);
+
+        // At 100 taps the tabs' arrow shows; the store then points at 豪宅; tapping it ends the tutorial.
+        s.Tap("house", 85);
+        Assert.True(s.Visible("tabs/arrow3"));
+        s.Tap("store_tab").Wait(0.1f);
+        Assert.False(s.Visible("tabs/arrow3"));
+        Assert.True(s.Visible("豪宅/arrow"));
+        s.Tap("豪宅");
+        Assert.False(s.Visible("豪宅/arrow") || s.Visible("tabs/arrow3") || s.Visible("arrow0"));
+        Assert.Equal(7, PlayerPrefs.GetInt("newbie", 0));
     }
 
     [Fact]

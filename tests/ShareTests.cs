@@ -77,6 +77,10 @@ public class ShareTests
         Assert.False(s.Visible("share_dialog"));
         s.Wait(0.6f);
         Assert.Equal("在『愚公移山』里我已经繁殖了42个儿孙了！", s.Shown("share_dialog/input"));
+        Texture2D picture = (Texture2D)Engine.Find("share_dialog/picture").GetComponent<UITexture>().mainTexture;
+        Assert.Equal((Screen.width, Screen.height), (picture.width, picture.height));
+        s.Tap("send");
+        Assert.Contains(", byte[" + picture.EncodeToPNG().Length + "])", s.Printed);
     }
 
     [Fact]

@@ -33,6 +33,7 @@ public class SystemTests
         Session s = new Session().Fund(1000).Tap("store_tab").Tap("5号电池").Tap("buy").Tap("system_tab");
         Assert.Equal(1, Engine.Find("system/items").transform.childCount);
         Assert.Equal("40025", s.Shown("items/5号电池/icon"));
+        Assert.False(s.Visible("items/5号电池/lock") || s.Visible("items/5号电池/new"));
         s.Tap("5号电池");
         Assert.Equal("5号电池", s.Shown("message/title"));
         Assert.Equal("最多可存3次电击", s.Shown("message/clue"));
