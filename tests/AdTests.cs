@@ -11,8 +11,8 @@ public class AdTests
 {
     static readonly string files = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../stubs/adserver"));
 
-    /// <summary>Serves that folder and points the game's HTTP at it; the caller kills it.</summary>
-    static Process Serve(string folder)
+    /// <summary>Runs the test with that folder served and the game's HTTP pointed at it.</summary>
+    static void Serving(string folder, Action test)
     {
         TcpListener free = new TcpListener(IPAddress.Loopback, 0);
         free.Start();
@@ -32,7 +32,15 @@ public class AdTests
             }
         }
         Environment.SetEnvironmentVariable("AD_SERVER", "127.0.0.1:" + port);
-        return server;
+        try
+        {
+            test();
+        }
+        finally
+        {
+            server.Kill();
+            Environment.SetEnvironmentVariable("AD_SERVER", null);
+        }
     }
 
     [Fact]
@@ -40,8 +48,7 @@ public class AdTests
     {
         if (Fresh.Outside(this))
             return;
-        Process server = Serve(files);
-        try
+        Serving(files, () =>
         {
             Session s = new Session();
             Assert.Equal("picture 540x160", s.Shown("ad_start"));
@@ -58,12 +65,7 @@ public class AdTests
             s.game.Quit();
             Environment.SetEnvironmentVariable("DEVICE", PlayerPrefs.GetString("device"));
             Fresh.Run(GetType(), nameof(SameDevice));
-        }
-        finally
-        {
-            server.Kill();
-            Environment.SetEnvironmentVariable("AD_SERVER", null);
-        }
+        });
     }
 
     internal void SameDevice()
@@ -84,18 +86,12 @@ public class AdTests
             File.Copy(file, Path.Combine(folder, "yugong", Path.GetFileName(file)));
         string config = Path.Combine(folder, "yugong", "ad.php");
         File.WriteAllText(config, File.ReadAllText(config).Replace("\"activity_ad\": 1", "\"activity_ad\": 0"));
-        Process server = Serve(folder);
-        try
+        Serving(folder, () =>
         {
             Session s = new Session().Tap("ad_left").Tap("ad_start");
             Assert.Null(s.Shown("ad_left"));
             Assert.Null(s.Shown("ad_start"));
             Assert.DoesNotContain("open url:", s.Printed);
-        }
-        finally
-        {
-            server.Kill();
-            Environment.SetEnvironmentVariable("AD_SERVER", null);
-        }
+        });
     }
 }

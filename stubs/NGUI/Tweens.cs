@@ -15,15 +15,10 @@ public abstract class UITweener : MonoBehaviour
 
     void Update()
     {
-        tweenFactor += direction * (duration > 0 ? Time.deltaTime / duration : 1f);
-        if (direction > 0 && tweenFactor >= 1 || direction < 0 && tweenFactor <= 0)
-        {
-            tweenFactor = direction > 0 ? 1 : 0;
-            Sample(tweenFactor);
-            enabled = false;
-            return;
-        }
+        tweenFactor = Mathf.Max(0, Mathf.Min(1, tweenFactor + direction * (duration > 0 ? Time.deltaTime / duration : 1f)));
         Sample(tweenFactor);
+        if (tweenFactor == (direction > 0 ? 1 : 0))
+            enabled = false;
     }
 
     public void PlayForward()

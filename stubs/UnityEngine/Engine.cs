@@ -175,10 +175,25 @@ namespace UnityEngine
         {
             b.awoken = true;
             Call(b, "Awake");
+            Enable(b);
+        }
+
+        static void Enable(MonoBehaviour b)
+        {
             if (!b.live && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy)
             {
                 b.live = true;
                 Call(b, "OnEnable");
+            }
+        }
+
+        static void Disable(MonoBehaviour b)
+        {
+            b.StopAllCoroutines();
+            if (b.live)
+            {
+                b.live = false;
+                Call(b, "OnDisable");
             }
         }
 
@@ -198,21 +213,11 @@ namespace UnityEngine
                         return;
                     if (!b.awoken)
                         Wake(b);
-                    else if (b.enabled && !b.live)
-                    {
-                        b.live = true;
-                        Call(b, "OnEnable");
-                    }
+                    else
+                        Enable(b);
                 }
                 else
-                {
-                    b.StopAllCoroutines();
-                    if (b.live)
-                    {
-                        b.live = false;
-                        Call(b, "OnDisable");
-                    }
-                }
+                    Disable(b);
             }
             foreach (Transform child in go.transform.children.ToArray())
                 Propagate(child.gameObject, on, false);
@@ -245,12 +250,7 @@ namespace UnityEngine
             MonoBehaviour b = c as MonoBehaviour;
             if (b != null)
             {
-                b.StopAllCoroutines();
-                if (b.live)
-                {
-                    b.live = false;
-                    Call(b, "OnDisable");
-                }
+                Disable(b);
                 behaviours.Remove(b);
             }
             c.gameObject.components.Remove(c);

@@ -11,7 +11,7 @@ namespace UnityEngine
         private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
 
         /// <summary>The bytes at url, or null on failure; the next frame waits for the answer.</summary>
-        public static Task<byte[]> Get(string url, Action<byte[]> done)
+        public static void Get(string url, Action<byte[]> done)
         {
             string server = Environment.GetEnvironmentVariable("AD_SERVER");
             UriBuilder uri = new UriBuilder(url);
@@ -21,7 +21,7 @@ namespace UnityEngine
                 uri.Host = hostPort[0];
                 uri.Port = hostPort.Length > 1 ? int.Parse(hostPort[1]) : 80;
             }
-            Task<byte[]> task = Task.Run(async () =>
+            Task task = Task.Run(async () =>
             {
                 byte[] bytes = null;
                 try
@@ -34,10 +34,8 @@ namespace UnityEngine
                 {
                 }
                 done(bytes);
-                return bytes;
             });
             Engine.Track(task);
-            return task;
         }
     }
 

@@ -90,11 +90,12 @@ namespace UnityEngine
 
         static void Chunk(Stream s, string type, byte[] data)
         {
+            byte[] name = Encoding.ASCII.GetBytes(type);
             byte[] head = new byte[8];
             BigEndian(head, 0, data.Length);
-            Encoding.ASCII.GetBytes(type).CopyTo(head, 4);
+            name.CopyTo(head, 4);
             uint crc = 0xffffffff;
-            foreach (byte[] part in new[] { Encoding.ASCII.GetBytes(type), data })
+            foreach (byte[] part in new[] { name, data })
                 foreach (byte b in part)
                 {
                     crc ^= b;
