@@ -29,9 +29,10 @@ public static class Util
         tex.ReadPixels(new Rect(0, 0, rTex.width, screenshotHeight), 0, 0);
         tex.Apply();
 
-        // Unbinds the render texture before the camera is destroyed.
+        // Unbinds the render texture, then destroys it with the camera.
         RenderTexture.active = null;
         Object.Destroy(camObject);
+        Object.Destroy(rTex);
         return tex;
     }
 

@@ -15,7 +15,8 @@ public class WeiXin : MonoBehaviour
     public static DateTime dt;
 
     /// <summary>
-    /// The last rewarded share time is kept as UTC file time.
+    /// The last rewarded share time is kept as UTC file time and read back as local time, the
+    /// time it is compared with.
     /// </summary>
     public static void Save()
     {
@@ -33,7 +34,7 @@ public class WeiXin : MonoBehaviour
         {
             try
             {
-                dt = DateTime.FromFileTimeUtc(Convert.ToInt64(_dt));
+                dt = DateTime.FromFileTime(Convert.ToInt64(_dt));
             }
             catch { }
         }

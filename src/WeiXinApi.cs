@@ -43,6 +43,7 @@ public sealed class WeiXinApi : MonoBehaviour
         tex.ReadPixels(rect, 0, 0);
         tex.Apply();
         byte[] bytes = tex.EncodeToPNG();
+        Destroy(tex);
         ShareImgBit(shareFriendCircle, bytes);
     }
 

@@ -246,7 +246,12 @@ namespace UnityEngine
                 go.transform.Attach(null);
                 return;
             }
-            Component c = (Component)o;
+            Component c = o as Component;
+            if (c == null)
+            {
+                o.destroyed = true;
+                return;
+            }
             MonoBehaviour b = c as MonoBehaviour;
             if (b != null)
             {
