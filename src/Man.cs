@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Runtime.InteropServices;
 using UnityEngine;
 
 public class Man : MonoBehaviour
@@ -20,7 +19,7 @@ public class Man : MonoBehaviour
 
 	public static List<Man> mans = new List<Man>();
 
-	public Man.STATUS status;
+	public STATUS status;
 
 	private Vector3 pos;
 
@@ -41,16 +40,16 @@ public class Man : MonoBehaviour
 	private IEnumerator AppearThenDisappear()
 	{
 		PersonPool.Count--;
-		TweenPosition tp = base.GetComponent<TweenPosition>();
-		tp.from = this.pos;
+		TweenPosition tp = GetComponent<TweenPosition>();
+		tp.from = pos;
 		// Random.Range(-120, -130) has its bounds reversed, so the y offset falls between -130 and
 		// -120.
-		tp.to = new Vector3(this.pos.x + UnityEngine.Random.Range(-150, 150), this.pos.y + UnityEngine.Random.Range(-120, -130), 0f);
+		tp.to = new Vector3(pos.x + UnityEngine.Random.Range(-150, 150), pos.y + UnityEngine.Random.Range(-120, -130), 0f);
 		tp.duration = 0.8f;
 		tp.ResetToBeginning();
-		this.SetDir(tp.to);
+		SetDir(tp.to);
 		tp.PlayForward();
-		base.StartCoroutine("Move");
+		StartCoroutine("Move");
 		// The tween disables itself when finished, so this loop waits out the whole flight before
 		// the man goes back to the pool.
 		while (tp.enabled)
@@ -59,96 +58,94 @@ public class Man : MonoBehaviour
 		}
 		// The status is reset before Push so that the push in OnDisable does not fire a second
 		// time for the same man.
-		this.status = Man.STATUS.无;
-		PersonPool.Push(base.gameObject);
+		status = STATUS.无;
+		PersonPool.Push(gameObject);
 		PersonPool.Count++;
-		yield break;
 	}
 
 	public IEnumerator Kill()
 	{
-		this.status = Man.STATUS.死亡;
+		status = STATUS.死亡;
 		PersonPool.Count--;
-		base.StopCoroutine("AutoMove");
-		TweenPosition tp = base.GetComponent<TweenPosition>();
-		tp.from = base.transform.localPosition;
+		StopCoroutine("AutoMove");
+		TweenPosition tp = GetComponent<TweenPosition>();
+		tp.from = transform.localPosition;
 		// The target is 50 units beyond either screen edge, so the man leaves the view whichever
 		// side is picked.
-		tp.to = new Vector3((float)((UnityEngine.Random.Range(0, 2) == 0) ? (Util.Width + 50) : (-Util.Width - 50)), tp.from.y + (float)UnityEngine.Random.Range(-10, 10), 0f);
+		tp.to = new Vector3(UnityEngine.Random.Range(0, 2) == 0 ? Util.Width + 50 : -Util.Width - 50, tp.from.y + UnityEngine.Random.Range(-10, 10), 0f);
 		// The duration is distance over speed, so the pace stays constant; for example 500 units
 		// at speed 100 takes 5 seconds.
-		tp.duration = Vector3.Distance(tp.from, tp.to) / this.speed;
+		tp.duration = Vector3.Distance(tp.from, tp.to) / speed;
 		tp.ResetToBeginning();
 		tp.PlayForward();
 		while (tp.enabled)
 		{
 			yield return null;
 		}
-		this.status = Man.STATUS.无;
-		PersonPool.Push(base.gameObject);
+		status = STATUS.无;
+		PersonPool.Push(gameObject);
 		PersonPool.Count++;
-		yield break;
 	}
 
 	/// <summary>
 	/// Each call chooses a fresh ManType from game progress, so a pooled object may come back as a
 	/// different kind.
 	/// </summary>
-	public void Init(Vector3 pos, Rect rect, [Optional, DefaultParameterValue(Man.STATUS.正常出来)] Man.STATUS status)
+	public void Init(Vector3 pos, Rect rect, STATUS status = STATUS.正常出来)
 	{
-		this.type = ManType.New(Factory.TotalOpen, this.isLevel);
+		type = ManType.New(Factory.TotalOpen, isLevel);
 		this.status = status;
 		this.pos = pos;
 		this.rect = rect;
-		this.sprite = base.GetComponent<UISprite>();
-		this.sprite.spriteName = this.type.IdleSprite();
-		this.Scale();
-		base.transform.localPosition = pos;
+		sprite = GetComponent<UISprite>();
+		sprite.spriteName = type.IdleSprite();
+		Scale();
+		transform.localPosition = pos;
 		// The alpha starts at 0 and TweenAlpha fades it in; Die later plays the same tween in
 		// reverse to fade it out.
-		base.GetComponent<UISprite>().alpha = 0f;
-		base.GetComponent<TweenAlpha>().ResetToBeginning();
-		base.GetComponent<TweenAlpha>().PlayForward();
-		if (status == Man.STATUS.出来就死掉)
+		GetComponent<UISprite>().alpha = 0f;
+		GetComponent<TweenAlpha>().ResetToBeginning();
+		GetComponent<TweenAlpha>().PlayForward();
+		if (status == STATUS.出来就死掉)
 		{
-			base.StartCoroutine(this.AppearThenDisappear());
+			StartCoroutine(AppearThenDisappear());
 		}
-		else if (status == Man.STATUS.飞出去)
+		else if (status == STATUS.飞出去)
 		{
-			base.StartCoroutine(this.FlyOut());
+			StartCoroutine(FlyOut());
 		}
 		else
 		{
 			// The guard keeps a reused pooled instance from being listed twice.
-			if (!Man.mans.Contains(this))
+			if (!mans.Contains(this))
 			{
-				Man.mans.Add(this);
+				mans.Add(this);
 			}
-			TweenPosition tp = base.GetComponent<TweenPosition>();
+			TweenPosition tp = GetComponent<TweenPosition>();
 			tp.from = pos;
-			tp.to = new Vector3(pos.x + (float)UnityEngine.Random.Range(-300, 300), pos.y + (float)UnityEngine.Random.Range(-60, -200), 0f);
+			tp.to = new Vector3(pos.x + UnityEngine.Random.Range(-300, 300), pos.y + UnityEngine.Random.Range(-60, -200), 0f);
 			tp.duration = Vector3.Distance(tp.from, tp.to) / 160f;
 			tp.ResetToBeginning();
-			base.StartCoroutine("Move");
+			StartCoroutine("Move");
 			// Level men keep the entry tween reset and unplayed, so they stay where they were
 			// placed until AutoMove moves them.
-			if (!this.isLevel)
+			if (!isLevel)
 			{
 				tp.PlayForward();
 			}
-			this.SetDir(tp.to);
+			SetDir(tp.to);
 			// The stop before the start keeps two AutoMove loops from running at once.
-			base.StopCoroutine("AutoMove");
-			base.StartCoroutine("AutoMove");
+			StopCoroutine("AutoMove");
+			StartCoroutine("AutoMove");
 		}
 	}
 
 	private void OnEnable()
 	{
-		if (this.status == Man.STATUS.正常出来)
+		if (status == STATUS.正常出来)
 		{
-			base.StopCoroutine("AutoMove");
-			base.StartCoroutine("AutoMove");
+			StopCoroutine("AutoMove");
+			StartCoroutine("AutoMove");
 		}
 	}
 
@@ -158,179 +155,167 @@ public class Man : MonoBehaviour
 	/// </summary>
 	private void OnDisable()
 	{
-		if (this.status == Man.STATUS.出来就死掉 || this.status == Man.STATUS.死亡 || this.status == Man.STATUS.飞出去)
+		if (status == STATUS.出来就死掉 || status == STATUS.死亡 || status == STATUS.飞出去)
 		{
-			PersonPool.Push(base.gameObject);
+			PersonPool.Push(gameObject);
 			PersonPool.Count++;
 		}
 	}
 
 	private void SetDir(Vector3 to)
 	{
-		Vector3 localPosition = base.transform.localPosition;
+		Vector3 localPosition = transform.localPosition;
 		if (to.x > localPosition.x)
 		{
-			this.dir = DIR.右;
+			dir = DIR.右;
 			// The sprite art faces left, so a negative x scale mirrors it to face right.
-			base.transform.localScale = new Vector3(-1f, 1f, 1f);
+			transform.localScale = new Vector3(-1f, 1f, 1f);
 		}
 		else
 		{
-			this.dir = DIR.左;
-			base.transform.localScale = new Vector3(1f, 1f, 1f);
+			dir = DIR.左;
+			transform.localScale = new Vector3(1f, 1f, 1f);
 		}
 	}
 
 	private void Scale()
 	{
-		this.sprite.MakePixelPerfect();
-		if (this.type.type == 0)
+		sprite.MakePixelPerfect();
+		if (type.type == ManType.COMMON)
 		{
-			this.sprite.width = (int)((float)this.sprite.width * 1.3f);
-			this.sprite.height = (int)((float)this.sprite.height * 1.3f);
+			sprite.width = (int)(sprite.width * 1.3f);
+			sprite.height = (int)(sprite.height * 1.3f);
 		}
 	}
 
 	public void UpdateDepth()
 	{
-		if (this.sprite != null)
+		if (sprite != null)
 		{
 			// A lower y gives a higher depth, so men nearer the bottom of the screen draw over
 			// those behind them.
-			this.sprite.depth = -(int)base.transform.localPosition.y;
+			sprite.depth = -(int)transform.localPosition.y;
 		}
 	}
 
 	private IEnumerator FlyOut()
 	{
 		PersonPool.Count--;
-		TweenPosition tp = base.GetComponent<TweenPosition>();
-		tp.from = this.pos;
-		tp.to = new Vector3((float)((UnityEngine.Random.Range(0, 2) == 0) ? (Util.Width + 200) : (-Util.Width - 200)), this.pos.y + (float)UnityEngine.Random.Range(-250, -450), 0f);
+		TweenPosition tp = GetComponent<TweenPosition>();
+		tp.from = pos;
+		tp.to = new Vector3(UnityEngine.Random.Range(0, 2) == 0 ? Util.Width + 200 : -Util.Width - 200, pos.y + UnityEngine.Random.Range(-250, -450), 0f);
 		tp.duration = Vector3.Distance(tp.from, tp.to) / 160f;
 		tp.ResetToBeginning();
 		tp.PlayForward();
-		base.StartCoroutine("Move");
+		StartCoroutine("Move");
 		while (tp.enabled)
 		{
 			yield return null;
 		}
-		this.status = Man.STATUS.无;
-		PersonPool.Push(base.gameObject);
+		status = STATUS.无;
+		PersonPool.Push(gameObject);
 		PersonPool.Count++;
-		yield break;
 	}
 
 	private IEnumerator AutoMove()
 	{
-		TweenPosition tp = base.GetComponent<TweenPosition>();
-		for (;;)
+		TweenPosition tp = GetComponent<TweenPosition>();
+		while (true)
 		{
-			int isMove = UnityEngine.Random.Range(0, 2);
-			bool flag = isMove == 0;
-			if (flag)
+			if (UnityEngine.Random.Range(0, 2) == 0)
 			{
-				yield return new WaitForSeconds((float)UnityEngine.Random.Range(0.3f, 2f));
+				yield return new WaitForSeconds(UnityEngine.Random.Range(0.3f, 2f));
 			}
 			else
 			{
-				Vector3 now = base.transform.localPosition;
-				Vector3 to = now + new Vector3((float)UnityEngine.Random.Range(-200, 200), (float)UnityEngine.Random.Range(-60, 50), 0f);
+				Vector3 now = transform.localPosition;
+				Vector3 to = now + new Vector3(UnityEngine.Random.Range(-200, 200), UnityEngine.Random.Range(-60, 50), 0f);
 				// Here rect.y is the top limit and rect.height the bottom limit of y, both in
 				// local coordinates; they are not a Rect origin and size.
-				bool flag2 = to.y >= this.rect.y;
-				if (flag2)
+				if (to.y >= rect.y)
 				{
-					to = new Vector3(to.x, this.rect.y - 10f, 0f);
+					to = new Vector3(to.x, rect.y - 10f, 0f);
 				}
-				bool flag3 = to.y <= this.rect.height;
-				if (flag3)
+				if (to.y <= rect.height)
 				{
-					to = new Vector3(to.x, this.rect.height, 0f);
+					to = new Vector3(to.x, rect.height, 0f);
 				}
-				bool flag4 = this.isLevel;
-				if (flag4)
+				if (isLevel)
 				{
 					// Only level men are held between rect.x and rect.width.
-					bool flag5 = to.x < this.rect.x;
-					if (flag5)
+					if (to.x < rect.x)
 					{
-						to = new Vector3(this.rect.x, to.y, 0f);
+						to = new Vector3(rect.x, to.y, 0f);
 					}
-					bool flag6 = to.x > this.rect.width;
-					if (flag6)
+					if (to.x > rect.width)
 					{
-						to = new Vector3(this.rect.width, to.y, 0f);
+						to = new Vector3(rect.width, to.y, 0f);
 					}
 				}
 				tp.from = now;
 				tp.to = to;
-				tp.duration = Vector3.Distance(now, to) / this.speed;
+				tp.duration = Vector3.Distance(now, to) / speed;
 				tp.ResetToBeginning();
 				tp.PlayForward();
-				this.SetDir(tp.to);
-				base.StartCoroutine("Move");
+				SetDir(tp.to);
+				StartCoroutine("Move");
 				while (tp.enabled)
 				{
 					yield return null;
 				}
 				// Move loops forever, so it has to be stopped here, before the idle sprite is set.
-				base.StopCoroutine("Move");
-				this.sprite.spriteName = this.type.IdleSprite();
-				this.Scale();
-				bool flag7 = !this.isLevel;
-				if (flag7)
+				StopCoroutine("Move");
+				sprite.spriteName = type.IdleSprite();
+				Scale();
+				if (!isLevel)
 				{
 					// A man outside the level who strays 40 units past the x limits, or onto the y
 					// limits, leaves the loop and dies.
-					bool flag8 = to.x <= this.rect.x - 40f || to.x >= this.rect.width + 40f || to.y >= this.rect.y || to.y <= this.rect.height + 5f;
-					if (flag8)
+					if (to.x <= rect.x - 40f || to.x >= rect.width + 40f || to.y >= rect.y || to.y <= rect.height + 5f)
 					{
 						break;
 					}
 				}
-				yield return new WaitForSeconds(this.type.IdleTime());
+				yield return new WaitForSeconds(type.IdleTime());
 			}
 		}
-		base.StartCoroutine(this.Die());
-		yield break;
+		StartCoroutine(Die());
 	}
 
 	private IEnumerator Move()
 	{
-		for (;;)
+		while (true)
 		{
-			string[] sprites = this.type.MoveSprites();
+			string[] sprites = type.MoveSprites();
 			foreach (string s in sprites)
 			{
-				this.sprite.spriteName = s;
-				this.Scale();
+				sprite.spriteName = s;
+				Scale();
 				// Cycles with more than two frames run at half the interval; for example the
 				// four-frame COMMON walk changes frame every 0.05s when time is 0.1.
-				yield return new WaitForSeconds((float)((sprites.Length <= 2) ? this.time : (this.time / 2f)));
+				yield return new WaitForSeconds(sprites.Length <= 2 ? time : time / 2f);
 			}
 		}
 	}
 
 	private IEnumerator Die()
 	{
-		bool flag = this.isLevel;
-		if (flag)
+		if (isLevel)
 		{
 			Debug.LogError("不应该走到这里来啊");
 		}
-		this.sprite.spriteName = this.type.DieSprite();
-		this.Scale();
+		sprite.spriteName = type.DieSprite();
+		Scale();
 		yield return new WaitForSeconds(1f);
-		TweenAlpha ta = base.GetComponent<TweenAlpha>();
+		TweenAlpha ta = GetComponent<TweenAlpha>();
 		ta.PlayReverse();
-		TweenPosition tp = base.GetComponent<TweenPosition>();
-		tp.from = base.transform.localPosition;
+		TweenPosition tp = GetComponent<TweenPosition>();
+		tp.from = transform.localPosition;
 		tp.to = new Vector3(tp.from.x, tp.from.y - 200f, 0f);
 		tp.duration = ta.duration;
 		tp.ResetToBeginning();
 		tp.PlayForward();
-		TweenRotation tr = base.GetComponent<TweenRotation>();
+		TweenRotation tr = GetComponent<TweenRotation>();
 		tr.ResetToBeginning();
 		tr.PlayForward();
 		// The loop waits for all three tweens to finish before the man is pushed back to the pool.
@@ -339,7 +324,6 @@ public class Man : MonoBehaviour
 			yield return null;
 		}
 		tr.ResetToBeginning();
-		PersonPool.Push(base.gameObject);
-		yield break;
+		PersonPool.Push(gameObject);
 	}
 }
