@@ -23,73 +23,62 @@ public class ManType
 	public static ManType New(int openCount, bool isLevel)
 	{
 		ManType manType = new ManType();
-		bool flag = isLevel;
-		ManType result;
-		if (flag)
+		if (isLevel)
 		{
-			result = manType;
+			return manType;
 		}
 		else
 		{
 			int random = UnityEngine.Random.Range(0, 5);
-			bool flag2 = openCount < 5;
-			if (flag2)
+			if (openCount < 5)
 			{
-				bool flag3 = random == 1;
-				if (flag3)
+				if (random == 1)
 				{
-					manType.type = 1;
+					manType.type = BIG;
 				}
-				result = manType;
+				return manType;
 			}
 			else
 			{
-				bool flag4 = openCount <= 8;
-				if (flag4)
+				if (openCount <= 8)
 				{
-					bool flag5 = random == 0;
-					if (flag5)
+					if (random == 0)
 					{
-						manType.type = 1;
+						manType.type = BIG;
 					}
 					else
 					{
-						bool flag6 = random == 1;
-						if (flag6)
+						if (random == 1)
 						{
-							manType.type = 2;
+							manType.type = QUN;
 						}
 					}
-					result = manType;
+					return manType;
 				}
 				else
 				{
-					bool flag7 = random == 0;
-					if (flag7)
+					if (random == 0)
 					{
-						manType.type = 1;
+						manType.type = BIG;
 					}
 					else
 					{
-						bool flag8 = random == 1;
-						if (flag8)
+						if (random == 1)
 						{
-							manType.type = 2;
+							manType.type = QUN;
 						}
 						else
 						{
-							bool flag9 = random == 2;
-							if (flag9)
+							if (random == 2)
 							{
-								manType.type = 3;
+								manType.type = DOG;
 							}
 						}
 					}
-					result = manType;
+					return manType;
 				}
 			}
 		}
-		return result;
 	}
 
 	/// <summary>
@@ -98,66 +87,61 @@ public class ManType
 	/// </summary>
 	public string IdleSprite()
 	{
-		int num = this.type;
-		string result;
-		if (num != 0)
+		if (type != COMMON)
 		{
-			if (num != 1)
+			if (type != BIG)
 			{
-				if (num != 2)
+				if (type != QUN)
 				{
-					if (num != 3)
+					if (type != DOG)
 					{
-						if (num != 4)
+						if (type != BUSS)
 						{
-							result = string.Empty;
+							return string.Empty;
 						}
 						else
 						{
-							result = "30300_1";
+							return "30300_1";
 						}
 					}
 					else
 					{
-						result = "30200_1";
+						return "30200_1";
 					}
 				}
 				else
 				{
-					result = "30100_1";
+					return "30100_1";
 				}
 			}
 			else
 			{
-				result = "30003_1";
+				return "30003_1";
 			}
 		}
 		else
 		{
-			result = "30000_1";
+			return "30000_1";
 		}
-		return result;
 	}
 
 	public string[] MoveSprites()
 	{
-		int num = this.type;
-		string[] result;
-		if (num != 0)
+		if (type != COMMON)
 		{
-			if (num != 1)
+			if (type != BIG)
 			{
-				if (num != 2)
+				if (type != QUN)
 				{
-					if (num != 3)
+					if (type != DOG)
 					{
-						if (num != 4)
+						if (type != BUSS)
 						{
-							result = null;
+							return null;
 						}
 						else
 						{
-							result = new string[]
+							return new string[]
 							{
 								"30300_2",
 								"30300_1"
@@ -166,7 +150,7 @@ public class ManType
 					}
 					else
 					{
-						result = new string[]
+						return new string[]
 						{
 							"30200_2",
 							"30200_1"
@@ -175,7 +159,7 @@ public class ManType
 				}
 				else
 				{
-					result = new string[]
+					return new string[]
 					{
 						"30100_2",
 						"30100_1"
@@ -184,7 +168,7 @@ public class ManType
 			}
 			else
 			{
-				result = new string[]
+				return new string[]
 				{
 					"30003_2",
 					"30003_1"
@@ -193,7 +177,7 @@ public class ManType
 		}
 		else
 		{
-			result = new string[]
+			return new string[]
 			{
 				"30002_1",
 				"30002_2",
@@ -201,50 +185,46 @@ public class ManType
 				"30002_4"
 			};
 		}
-		return result;
 	}
 
 	public string DieSprite()
 	{
-		int num = this.type;
-		string result;
-		if (num != 0)
+		if (type != COMMON)
 		{
-			if (num != 1)
+			if (type != BIG)
 			{
-				if (num != 2)
+				if (type != QUN)
 				{
-					if (num != 3)
+					if (type != DOG)
 					{
-						if (num != 4)
+						if (type != BUSS)
 						{
-							result = string.Empty;
+							return string.Empty;
 						}
 						else
 						{
-							result = "30300_3";
+							return "30300_3";
 						}
 					}
 					else
 					{
-						result = "30200_3";
+						return "30200_3";
 					}
 				}
 				else
 				{
-					result = "30100_3";
+					return "30100_3";
 				}
 			}
 			else
 			{
-				result = "30004_1";
+				return "30004_1";
 			}
 		}
 		else
 		{
-			result = "30001_1";
+			return "30001_1";
 		}
-		return result;
 	}
 
 	/// <summary>
@@ -253,44 +233,41 @@ public class ManType
 	/// </summary>
 	public float IdleTime()
 	{
-		int num = this.type;
-		float result;
-		if (num != 0)
+		if (type != COMMON)
 		{
-			if (num != 1)
+			if (type != BIG)
 			{
-				if (num != 2)
+				if (type != QUN)
 				{
-					if (num != 3)
+					if (type != DOG)
 					{
-						if (num != 4)
+						if (type != BUSS)
 						{
-							result = 0f;
+							return 0f;
 						}
 						else
 						{
-							result = UnityEngine.Random.Range(8f, 16f);
+							return UnityEngine.Random.Range(8f, 16f);
 						}
 					}
 					else
 					{
-						result = UnityEngine.Random.Range(2f, 4f);
+						return UnityEngine.Random.Range(2f, 4f);
 					}
 				}
 				else
 				{
-					result = UnityEngine.Random.Range(4f, 8f);
+					return UnityEngine.Random.Range(4f, 8f);
 				}
 			}
 			else
 			{
-				result = UnityEngine.Random.Range(1f, 2f);
+				return UnityEngine.Random.Range(1f, 2f);
 			}
 		}
 		else
 		{
-			result = UnityEngine.Random.Range(0.3f, 2f);
+			return UnityEngine.Random.Range(0.3f, 2f);
 		}
-		return result;
 	}
 }
