@@ -7,21 +7,20 @@ public class MaskAni : MonoBehaviour
 	private void Awake()
 	{
 		// The strip is very wide, so its right edge stays on screen while it scrolls back.
-		base.GetComponent<UISprite>().width = 12800;
-		base.transform.localPosition = new Vector3(-Util.Width, base.transform.localPosition.y, 0f);
+		GetComponent<UISprite>().width = 12800;
+		transform.localPosition = new Vector3(-Util.Width, transform.localPosition.y, 0f);
 	}
 
 	private void Update()
 	{
-		float num = base.transform.localPosition.x;
-		num -= Time.deltaTime * this.speed;
+		float x = transform.localPosition.x;
+		x -= Time.deltaTime * speed;
 		// After scrolling 640 units the strip snaps back to its start; this looks seamless only if
 		// the texture repeats every 640 units.
-		bool flag = num < -Util.Width - 640;
-		if (flag)
+		if (x < -Util.Width - 640)
 		{
-			num = -Util.Width;
+			x = -Util.Width;
 		}
-		base.transform.localPosition = new Vector3(num, base.transform.localPosition.y, 0f);
+		transform.localPosition = new Vector3(x, transform.localPosition.y, 0f);
 	}
 }

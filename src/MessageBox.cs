@@ -22,24 +22,23 @@ public class MessageBox : MonoBehaviour
 	/// </summary>
 	private void Awake()
 	{
-		MessageBox.instance = this;
-		MessageBox.Hide();
-		this.closeBtn.eClick += delegate(GameObject target)
+		instance = this;
+		Hide();
+		closeBtn.eClick += delegate(GameObject target)
 		{
-			MessageBox.Hide();
+			Hide();
 		};
-		this.backgroundBtn.eClick += delegate(GameObject target)
+		backgroundBtn.eClick += delegate(GameObject target)
 		{
-			MessageBox.Hide();
+			Hide();
 		};
 	}
 
 	public static void Hide()
 	{
-		bool flag = MessageBox.instance != null;
-		if (flag)
+		if (instance != null)
 		{
-			MessageBox.instance.gameObject.SetActive(false);
+			instance.gameObject.SetActive(false);
 		}
 	}
 
@@ -49,15 +48,14 @@ public class MessageBox : MonoBehaviour
 	/// </summary>
 	public static void Show(string iconName, string title, string desc, string lockDesc)
 	{
-		bool flag = MessageBox.instance == null;
-		if (!flag)
+		if (instance != null)
 		{
-			MessageBox.instance.titleLabel.text = title;
-			MessageBox.instance.clueLabel.text = desc;
-			MessageBox.instance.lockLabel.text = lockDesc;
-			MessageBox.instance.icon.spriteName = iconName;
-			MessageBox.instance.icon.MakePixelPerfect();
-			MessageBox.instance.gameObject.SetActive(true);
+			instance.titleLabel.text = title;
+			instance.clueLabel.text = desc;
+			instance.lockLabel.text = lockDesc;
+			instance.icon.spriteName = iconName;
+			instance.icon.MakePixelPerfect();
+			instance.gameObject.SetActive(true);
 		}
 	}
 }
