@@ -73,8 +73,8 @@ public class Eater : MonoBehaviour {
 	}
 	void Start()
 	{
-		if (NewBie.step == 3) {
-			NewBie.step = 2;
+		if (NewBie.step == NewBie.CLICK_FUCK) {
+			NewBie.step = NewBie.EMPTY1;
 		}
 	}
 	
@@ -91,13 +91,13 @@ public class Eater : MonoBehaviour {
 
 		Restart();
 		StartCoroutine(Play());
-		if (NewBie.step == 3) {
+		if (NewBie.step == NewBie.CLICK_FUCK) {
             //手动驱赶三次,引导结束
             if (Stat.manulFuck >= 3)
             {
-                NewBie.step = 4;
+                NewBie.step = NewBie.EMPTY2;
 			} else {
-				NewBie.step = 2;
+				NewBie.step = NewBie.EMPTY1;
 			}
 		}
 	}
@@ -210,8 +210,8 @@ public class Eater : MonoBehaviour {
 
 			StartCoroutine("Appear");
 
-			if (NewBie.step == 2) {
-				NewBie.step = 3;
+			if (NewBie.step == NewBie.EMPTY1) {
+				NewBie.step = NewBie.CLICK_FUCK;
 			}
 
 		}
@@ -229,8 +229,8 @@ public class Eater : MonoBehaviour {
 			HpCtr.Play(transform, c);
 		}
 
-		if (NewBie.step == 3) {
-			NewBie.step = 2;
+		if (NewBie.step == NewBie.CLICK_FUCK) {
+			NewBie.step = NewBie.EMPTY1;
 		}
 
 		Operate.EatFlag(false);

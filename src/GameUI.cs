@@ -223,18 +223,18 @@ public class GameUI : MonoBehaviour
 		HpCtr.Play(house.transform, Factory.ManualSpeed);
 
 		// After 15 taps the store unlocks and the tutorial moves on.
-		if (Stat.clickTimes >= 15 && NewBie.step == 0)
+		if (Stat.clickTimes >= 15 && NewBie.step == NewBie.CLICK_HOUSE)
 		{
 			Operate.UpdateStoreFlag();
         
-            NewBie.step = 1;
+            NewBie.step = NewBie.CLICK_ADD;
 		}
 
 		// At 100 taps 豪宅 unlocks and the tutorial points at the store.
-		if (Stat.clickTimes >= 100 && NewBie.step == 4)
+		if (Stat.clickTimes >= 100 && NewBie.step == NewBie.EMPTY2)
 		{
 			Operate.UpdateStoreFlag();
-			NewBie.step = 5;
+			NewBie.step = NewBie.CLICK_STORE;
 		}
 	}
 

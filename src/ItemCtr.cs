@@ -25,8 +25,8 @@ public class ItemCtr : MonoBehaviour {
 			if(icon.spriteName.Equals("40075")){
 				return;
 			}
-			if(NewBie.step==6&&item.itemName.Equals("豪宅")){
-				NewBie.step=7;
+			if(NewBie.step==NewBie.CLICK_ITEM&&item.itemName.Equals("豪宅")){
+				NewBie.step=NewBie.END;
 			}
 			if(item.count>0){
 				MessageBox.Show(item.spriteName,item.itemName,item.desc,string.Empty);

@@ -23,8 +23,8 @@ public class LevelInfo : MonoBehaviour {
 	
 	void Awake() {
 		addBtn.eClick+=(GameObject target) => {
-			if(NewBie.step==1&&level.index==1){
-				NewBie.step=2;
+			if(NewBie.step==NewBie.CLICK_ADD&&level.index==1){
+				NewBie.step=NewBie.EMPTY1;
 			}
 			if(level.amount==0){
 				// An unowned tier shows a "_D" sprite and placeholder text instead of its real

@@ -51,16 +51,16 @@ public class NewBie : MonoBehaviour
 
     public static void Redraw()
     {
-        instance.arraw0.SetActive(step == 0);
+        instance.arraw0.SetActive(step == CLICK_HOUSE);
         // These two arrows belong to other screens and stay null until those screens register
         // them.
         if(arraw1 != null)
-            arraw1.SetActive(step == 1);
+            arraw1.SetActive(step == CLICK_ADD);
         // The step-3 arrow shows only while the game tab is open.
-        instance.arraw2.SetActive(step == 3 && Operate.State == Operate.STATE.游戏);
+        instance.arraw2.SetActive(step == CLICK_FUCK && Operate.State == Operate.STATE.游戏);
         instance.arraw2_label.SetActive(instance.arraw2.activeInHierarchy);
-        instance.arraw3.SetActive(step == 5);
+        instance.arraw3.SetActive(step == CLICK_STORE);
         if(arraw4 != null)
-            arraw4.SetActive(step == 6);
+            arraw4.SetActive(step == CLICK_ITEM);
     }
 }

@@ -64,8 +64,8 @@ public class Operate : MonoBehaviour
             // store flag.
             MarkAll();
             State = STATE.商店;
-            if (NewBie.step == 5)
-                NewBie.step = 6;
+            if (NewBie.step == NewBie.CLICK_STORE)
+                NewBie.step = NewBie.CLICK_ITEM;
             StoreUI.Redraw();
             ResetScrollView();
         };
