@@ -110,7 +110,7 @@ public class Ad : MonoBehaviour
     /// </summary>
     /// <param name="url">广告地址 Url</param>
     /// <param name="texture"> 显示广告的对象</param>
-    private System.Collections.IEnumerator DownAd(String url, UITexture texture)
+    private IEnumerator DownAd(String url, UITexture texture)
     {
         Debug.Log("开始下载广告:" + url);
         WWW www = ResourceM.Download(url);
@@ -138,7 +138,7 @@ public class Ad : MonoBehaviour
     {
         JsonReader reader = new JsonReader(content.Trim());
         JsonData data = JsonMapper.ToObject(reader);
-        System.Collections.IDictionary dictionary = data;
+        IDictionary dictionary = data;
         if (dictionary.Contains("activity_ad"))
             activityAd = dictionary["activity_ad"].ToString() != "0";
         if (!activityAd)

@@ -452,8 +452,7 @@ public class Eater : MonoBehaviour {
 			// reward is five seconds of current output.
 			if (i == 4)
 			{
-				double speed = Factory.CurrSpeed;
-				StartCoroutine(Disappear((long)(speed * 5)) );
+				StartCoroutine(Disappear((long)(Factory.CurrSpeed * 5)));
 			}
 
 			sprite.spriteName = fuckSprites[(type - 1) * 2 + 1];

@@ -17,10 +17,6 @@ public class FrameControl : MonoBehaviour
 	{
 		frameCount = Time.frameCount;
 		startTime = Time.timeSinceLevelLoad;
-		if (frame == 0)
-		{
-			frame = 0;
-		}
 		// Single-core devices start in low mode.
 		IsLow = SystemInfo.processorCount < 2;
 
@@ -38,7 +34,7 @@ public class FrameControl : MonoBehaviour
 			{
 				yield return null;
 			}
-			frame = (int)(((float)Time.frameCount - frameCount) / (Time.timeSinceLevelLoad - startTime));
+			frame = (int)((Time.frameCount - frameCount) / (Time.timeSinceLevelLoad - startTime));
             frameCount = Time.frameCount;
 			startTime = Time.timeSinceLevelLoad;
 

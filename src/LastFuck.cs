@@ -33,7 +33,7 @@ public class LastFuck : MonoBehaviour {
 			info.dt=dt;
 			info.kill=Convert.ToInt64(PlayerPrefs.GetString(string.Format("fuck_{0}_kill",i),"0"));
 			info.index=PlayerPrefs.GetInt(string.Format("fuck_{0}_index",i),0);
-			info.auto=PlayerPrefs.GetInt(string.Format("fuck_{0}_auto",i),0)==1?true:false;
+			info.auto=PlayerPrefs.GetInt(string.Format("fuck_{0}_auto",i),0)==1;
 			infos.Add(info);
 		}
 	}

@@ -14,7 +14,7 @@ public class Toy : MonoBehaviour
     {
         instance = this;
 
-        GetComponent<Button>().eClick += new ClickCallback(delegate(GameObject target)
+        GetComponent<Button>().eClick += delegate(GameObject target)
         {
             if (count >= MaxCount)
             {
@@ -25,7 +25,7 @@ public class Toy : MonoBehaviour
                 return;
             }
             BuyDialog.Show("21040", "电击", Cost, count, "通过电池中的电量来自动电击智叟！", OnBuy);
-        });
+        };
     }
 
     public static void OnClick()
