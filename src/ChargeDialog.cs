@@ -97,13 +97,13 @@ public class ChargeDialog : MonoBehaviour
     /// <param name="count">数量</param>
     private void OnFinishCharge(string sku, int count)
     {
-        long aa = 0;
+        long gain = 0;
         if (Factory.Total <= 1000000000000)
-            aa = Factory.Total;
+            gain = Factory.Total;
         else
-            aa = 1000000000000;
+            gain = 1000000000000;
 
-        Factory.HistoryCount += aa;
+        Factory.HistoryCount += gain;
 
         try
         {
@@ -115,6 +115,6 @@ public class ChargeDialog : MonoBehaviour
         {
             Debug.LogException(e);
         }
-        MessageBox.Show(string.Empty, "提示", string.Format("您获得了{0}儿孙", aa), string.Empty);
+        MessageBox.Show(string.Empty, "提示", string.Format("您获得了{0}儿孙", gain), string.Empty);
     }
 }

@@ -12,8 +12,8 @@ public class SoundPlayCtr : MonoBehaviour
     {
         AudioSource source = GetComponent<AudioSource>();
         source.Play();
-        // Despite its name, FadeIn waits for the clip to end and then calls Play again.
-        StartCoroutine(FadeIn(source, bLoop));
+        // Waits for the clip to end and then calls Play again.
+        StartCoroutine(ReplayAtEnd(source, bLoop));
         // One-shots also destroy their object once finished.
         if (!bLoop)
             StartCoroutine(WaitEnd(source, bLoop));
@@ -28,7 +28,7 @@ public class SoundPlayCtr : MonoBehaviour
             StartCoroutine(FadeOut());
     }
 
-    private IEnumerator FadeIn(AudioSource source, bool bLoop)
+    private IEnumerator ReplayAtEnd(AudioSource source, bool bLoop)
     {
         while (source.isPlaying)
             yield return null;
